@@ -39,6 +39,7 @@ public class SettingsMenu : MonoBehaviour
         // Asks the audio manager to write its SFX state into SFXon before the toggles are set from
         // it.
         audioManager.GetComponent<audioManger>().SFX();
+        audioManager.GetComponent<audioManger>().Music();
 
         // Reads the mixer's exposed "volume" parameter so the slider starts at the current level.
         audioMixer.GetFloat("volume", out audioVolume);

@@ -405,7 +405,8 @@ public static class Scenes
 
     static void AddButton(string name, Transform parent, Action click)
     {
-        Listen(Make(name, parent).AddComponent<Button>()).onClick += click;
+        Text label = AddText(name, parent, name);
+        Listen(label.gameObject.AddComponent<Button>()).onClick += click;
     }
 
     // Every control hovers to the settings menu's hover sound and clicks to its click sound.

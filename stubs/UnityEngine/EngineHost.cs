@@ -48,6 +48,10 @@ namespace UnityEngine
         // Drops every object, kept or not, and every timer: a new game.
         public static void Reset()
         {
+            foreach (GameObject gameObject in objects)
+            {
+                Object.Destroy(gameObject);
+            }
             objects = new List<GameObject>();
             routines = new List<Routine>();
             contacts = new Dictionary<(Collider2D, Collider2D), bool>();
@@ -309,7 +313,7 @@ namespace UnityEngine
                     {
                         foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         {
-                            if ((field.Attributes & FieldAttributes.NotSerialized) == 0)
+                            if (!field.IsDefined(typeof(NonSerializedAttribute), false))
                             {
                                 object value = field.GetValue(pair.Key);
                                 if (value is Object inside && copies.TryGetValue(inside, out Object mapped))

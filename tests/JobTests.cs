@@ -68,4 +68,300 @@ public class JobTests
         Assert.Equal("1", Player.Shown("text StoneCount"));
         Assert.Equal("1", Player.Shown("text WoodCount"));
     }
+
+    [Fact]
+    public void Hunting_SheepRunFasterWhenHit_FiveHitsKillASheep_TenACat()
+    {
+        Player.OpenGame();
+        Player.Type("mouse 5 0");
+        for (int i = 0; i < 5; i++)
+        {
+            Player.Put("Sheep", 1.2f, 0);
+            Player.Type("click", "wait 0.6");
+            if (i == 0)
+            {
+                Vector3 before = Player.Put("Sheep", -8, -8).transform.position;
+                Player.Type("wait 0.1");
+                Vector3 moved = GameObject.Find("Sheep").transform.position - before;
+                Assert.Equal(0.3, System.Math.Sqrt(moved.x * moved.x + moved.y * moved.y), 2);
+            }
+        }
+        Assert.Equal("40", Player.Shown("text MeatCount"));
+        Vector3 seen = Camera.main.WorldToViewportPoint(GameObject.Find("Sheep").transform.position);
+        Assert.True(seen.x < 0 || seen.x > 1 || seen.y < 0 || seen.y > 1);
+        for (int i = 0; i < 10; i++)
+        {
+            Player.Put("Cat", 1.2f, 0);
+            Player.Type("click", "wait 0.6");
+        }
+        Assert.Equal("80", Player.Shown("text MeatCount"));
+    }
+
+    [Fact]
+    public void Cats_ChaseByNight_AndHurtOnContactOnceASecond()
+    {
+        Player.OpenGame();
+        Player.Get<dayNight>("DayNight").time = 300;
+        Player.Put("Cat", 4, 0);
+        string heard = Player.Type("wait 3.5");
+        Assert.Equal(3, heard.Split("sound: Player hurt").Length - 1);
+        Assert.Equal("13 of 15", Player.Shown("slider HealthBar"));
+    }
+
+    [Fact]
+    public void Eating_BerriesAndMeatFeedAndHeal_ButNotWhenFull()
+    {
+        Player.OpenGame();
+        Player.Counts.addTheNewBerry(10);
+        Player.Counts.addTheNewMeat(20);
+        Player.Type("press 2", "click", "wait 0.1");
+        Assert.Equal("10", Player.Shown("text BerryCount"));
+        Player.Type("wait 40");
+        Assert.Equal("19 of 20", Player.Shown("slider Hunger"));
+        Assert.Contains("sound: Eating", Player.Type("click", "wait 0.1"));
+        Assert.Equal("0", Player.Shown("text BerryCount"));
+        Assert.Equal("20 of 20", Player.Shown("slider Hunger"));
+        Player.Get<PlayerHealth>("Player").TakeDamage(3);
+        Player.Type("press 3", "click", "wait 0.1");
+        Assert.Equal("0", Player.Shown("text MeatCount"));
+        Assert.Equal("14 of 15", Player.Shown("slider HealthBar"));
+    }
+
+    [Fact]
+    public void Survival_HungerAndColdFall_HealthComesBack_AndDeathEndsTheGame()
+    {
+        Player.OpenGame();
+        Player.Get<PlayerHealth>("Player").TakeDamage(2);
+        Player.Type("wait 6.1");
+        Assert.Equal("15 of 15", Player.Shown("slider HealthBar"));
+        Player.Type("wait 34");
+        Assert.Equal("19 of 20", Player.Shown("slider Hunger"));
+        Player.Get<dayNight>("DayNight").time = 280;
+        Player.Type("wait 30");
+        Assert.Equal("12 of 20", Player.Shown("slider Cold"));
+        string heard = Player.Type("wait 70");
+        Assert.Contains("sound: Die", heard);
+        Assert.Contains("scene: Start and end Screen", heard);
+    }
+
+    [Fact]
+    public void DayAndNight_OverlaySunMoonCatsMusicAndALevelPointADay()
+    {
+        Player.OpenGame();
+        dayNight cycle = Player.Get<dayNight>("DayNight");
+        cycle.time = 239;
+        Player.Type("wait 21");
+        Assert.Equal("Moon rgba(1.00, 1.00, 1.00, 1.00)", Player.Shown("image SunMoon"));
+        Assert.Equal("none rgba(0.00, 0.00, 0.00, 0.18)", Player.Shown("image NightOverlay"));
+        Assert.True(Player.Get<CatAI>("Cat").isNight);
+        Assert.False(Player.Get<audioManger>("AudioManager").day);
+        cycle.time = 470;
+        Player.Type("wait 30");
+        Assert.Equal("Sun rgba(1.00, 1.00, 1.00, 1.00)", Player.Shown("image SunMoon"));
+        Assert.Equal("none rgba(0.00, 0.00, 0.00, 0.20)", Player.Shown("image NightOverlay"));
+        Assert.False(Player.Get<CatAI>("Cat").isNight);
+        cycle.time = 519;
+        Player.Type("wait 2");
+        Assert.Equal("2 of 3", Player.Shown("slider LevelBar"));
+    }
+
+    [Fact]
+    public void Levels_FillTheBar_AndUnlockRecipesAndHarderChallenges()
+    {
+        Player.OpenGame();
+        Player.Counts.addTheNewWood(250);
+        Player.Counts.addTheNewStone(250);
+        LevelBar level = Player.Get<LevelBar>("Level");
+        Player.Type("wait 0.1");
+        Assert.StartsWith("questionMark", Player.Shown("image Trees"));
+        level.addLevel(1);
+        level.addLevel(1);
+        Player.Type("wait 0.1");
+        Assert.Equal("1", Player.Shown("text LevelNumber"));
+        Assert.Equal("0 of 4", Player.Shown("slider LevelBar"));
+        Assert.StartsWith("Tree ", Player.Shown("image Trees"));
+        Assert.StartsWith("questionMark", Player.Shown("image Bows"));
+        for (int i = 0; i < 4; i++)
+        {
+            level.addLevel(1);
+        }
+        Player.Type("wait 0.1");
+        Assert.Equal("2", Player.Shown("text LevelNumber"));
+        Assert.StartsWith("Bow ", Player.Shown("image Bows"));
+        Assert.True(Player.Get<Challenge>("Challenges").isRightLevel);
+    }
+
+    static void ReachLevelTwo()
+    {
+        for (int i = 0; i < 6; i++)
+        {
+            Player.Get<LevelBar>("Level").addLevel(1);
+        }
+    }
+
+    [Fact]
+    public void Crafting_ShowsAffordableRecipes_PlacesAndPays_AndHidesCappedOnes()
+    {
+        Player.OpenGame();
+        Player.Counts.addTheNewWood(100);
+        Player.Counts.addTheNewStone(50);
+        Player.Type("wait 0.1");
+        Assert.StartsWith("campfire", Player.Shown("image campFire"));
+        Assert.Contains("sound: Placing Gameobject", Player.Type("mouse 5 0", "ui campFire", "click", "wait 0.1"));
+        Assert.Equal("(1.50, 0.00) turned 0: noFlame", Player.Shown("sprite Campfire(Clone)"));
+        Assert.Equal("50", Player.Shown("text WoodCount"));
+        Assert.Equal("25", Player.Shown("text StoneCount"));
+        Assert.Equal("1", Player.Shown("text PlacedCampfires"));
+        Assert.StartsWith("questionMark", Player.Shown("image campFire"));
+        Player.Type("mouse 5 5", "ui Walls", "click", "wait 0.1");
+        Assert.Equal("(1.06, 1.06) turned 45: Wall", Player.Shown("sprite Wall(Clone)"));
+        Assert.Equal("0", Player.Shown("text WoodCount"));
+        Assert.Equal("1", Player.Shown("text PlacedWalls"));
+    }
+
+    [Fact]
+    public void Bow_CostsTwoHundredWood_ShootsArrowsForTenWoodThatHurtAnimals()
+    {
+        Player.OpenGame();
+        ReachLevelTwo();
+        Player.Counts.addTheNewWood(230);
+        Player.Type("wait 0.1", "mouse 0 -5", "ui Bows", "wait 0.1");
+        Assert.Equal("30", Player.Shown("text WoodCount"));
+        Assert.Equal("1", Player.Shown("text CraftedBows"));
+        Player.Type("press 1", "press 4");
+        Assert.EndsWith("holdingBows", Player.Shown("sprite Hand"));
+        Player.Put("Sheep", 0, -2.5f);
+        Assert.Contains("sound: Hitting animal", Player.Type("click", "wait 1"));
+        Assert.Equal("20", Player.Shown("text WoodCount"));
+        Player.Type("click 1.1");
+        Assert.Equal("0", Player.Shown("text WoodCount"));
+    }
+
+    [Fact]
+    public void Remover_RemovesWhatIsInReachForTwoHundredStone_Twice()
+    {
+        Player.OpenGame();
+        ReachLevelTwo();
+        Player.Counts.addTheNewStone(400);
+        Player.Type("mouse 8 0", "hold d 0.5", "ui Removers", "click", "wait 0.1");
+        Assert.Null(Player.Shown("sprite Tree"));
+        Assert.Equal("200", Player.Shown("text StoneCount"));
+        Player.Type("mouse -8 0", "hold a 1", "ui Removers", "click", "wait 0.1");
+        Assert.Null(Player.Shown("sprite Stone"));
+        Assert.Equal("2", Player.Shown("text CraftedRemovers"));
+        Player.Counts.addTheNewStone(200);
+        Player.Type("wait 0.1");
+        Assert.StartsWith("questionMark", Player.Shown("image Removers"));
+    }
+
+    [Fact]
+    public void BreakingAPlacedWall_TakesTwentyHits_AndGivesItsWoodBack()
+    {
+        Player.OpenGame();
+        Player.Counts.addTheNewWood(50);
+        Player.Type("wait 0.1", "mouse 5 0", "ui Walls", "click", "wait 0.1");
+        Assert.Equal("0", Player.Shown("text WoodCount"));
+        Player.Type("click 12");
+        Assert.NotNull(Player.Shown("sprite Wall(Clone)"));
+        Player.Type("click 1", "wait 0.1");
+        Assert.Null(Player.Shown("sprite Wall(Clone)"));
+        Assert.Equal("50", Player.Shown("text WoodCount"));
+        Assert.Equal("0", Player.Shown("text PlacedWalls"));
+    }
+
+    [Fact]
+    public void Spikes_HurtAnAnimalTouchingThem_OnceASecond()
+    {
+        Player.OpenGame();
+        ReachLevelTwo();
+        Player.Counts.addTheNewWood(25);
+        Player.Counts.addTheNewStone(50);
+        Player.Type("wait 0.1", "mouse 5 0", "ui Spikes", "click", "wait 0.1");
+        Player.Put("Sheep", 1.5f, 0).GetComponent<AI>().enabled = false;
+        Player.Type("wait 3.9");
+        Assert.Equal("0", Player.Shown("text MeatCount"));
+        Player.Type("wait 0.2");
+        Assert.Equal("40", Player.Shown("text MeatCount"));
+    }
+
+    [Fact]
+    public void Campfire_LitWithE_BurnsAndWarms_ThenGoesOut()
+    {
+        Player.OpenGame();
+        Player.Counts.addTheNewWood(70);
+        Player.Counts.addTheNewStone(35);
+        Player.Type("wait 0.1", "mouse 5 0", "ui campFire", "click", "wait 0.1");
+        Assert.NotNull(Player.Shown("text FireInfo"));
+        Assert.Contains("sound: Campfire", Player.Type("press e", "wait 0.1"));
+        Assert.EndsWith(": Fire", Player.Shown("sprite Campfire(Clone)"));
+        Assert.Equal("0", Player.Shown("text WoodCount"));
+        Assert.Null(Player.Shown("text FireInfo"));
+        Player.Counts.loseCold(10);
+        Player.Get<dayNight>("DayNight").time = 280;
+        Player.Type("wait 9.1");
+        Assert.Equal("13 of 20", Player.Shown("slider Cold"));
+        Assert.Contains("sound: Hitting bush 1", Player.Type("wait 172"));
+        Assert.EndsWith(": noFlame", Player.Shown("sprite Campfire(Clone)"));
+    }
+
+    [Fact]
+    public void Traps_ArmedWithE_HoldAnAnimalThatWalksIn()
+    {
+        Player.OpenGame();
+        ReachLevelTwo();
+        Player.Counts.addTheNewWood(80);
+        Player.Counts.addTheNewStone(25);
+        Player.Type("wait 0.1", "mouse 5 0", "ui Trap", "click", "wait 0.1");
+        Assert.NotNull(Player.Shown("text TrapInfo"));
+        Player.Type("press e", "wait 0.1");
+        Assert.EndsWith(": Trap", Player.Shown("sprite Trap(Clone)"));
+        Assert.Equal("0", Player.Shown("text WoodCount"));
+        Vector3 held = Player.Put("Sheep", 1.5f, 0.4f).transform.position;
+        Player.Type("wait 2");
+        Assert.Equal(held, GameObject.Find("Sheep").transform.position);
+    }
+
+    [Fact]
+    public void Challenges_OpenEveryTwoMinutes_GiveALevelPointWhenMet_AndResetWhenTimeRunsOut()
+    {
+        Player.OpenGame();
+        Challenge challenge = Player.Get<Challenge>("Challenges");
+        Player.Type("wait 120");
+        Assert.True(challenge.challengeIsActive);
+        Assert.Equal("0", Player.Shown("text " + new[] { "", "CatsKilled", "SheepKilled", "WallsPlaced", "CampfiresDestroyed" }[challenge.challenge]));
+        for (int i = 0; i < new[] { 0, 3, 5, 5, 1 }[challenge.challenge]; i++)
+        {
+            challenge.setCat(1);
+            challenge.setSheep(1);
+            challenge.setWall(1);
+            challenge.setCampfire(-1);
+        }
+        Assert.Contains("sound: Success", Player.Type("wait 0.1"));
+        Assert.Equal("2 of 3", Player.Shown("slider LevelBar"));
+        Player.Type("wait 120");
+        Assert.True(challenge.challengeIsActive);
+        challenge.setCat(1);
+        challenge.setSheep(1);
+        Player.Type("wait 60");
+        Assert.False(challenge.challengeIsActive);
+        Assert.Equal("2 of 3", Player.Shown("slider LevelBar"));
+    }
+
+    [Fact]
+    public void Pause_EscapeAndTheResumeMenuAndQuitButtons()
+    {
+        Player.OpenGame();
+        Player.Type("press escape", "wait 1");
+        Assert.NotNull(Player.Shown("text Resume"));
+        Assert.Equal(0f, Time.timeScale);
+        Player.Type("press escape");
+        Assert.Null(Player.Shown("text Resume"));
+        Player.Type("press escape", "ui Resume");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Contains("scene: Start and end Screen", Player.Type("press escape", "ui Menu", "wait 0.1"));
+        Assert.False(PauseMenu.GameIsPaused);
+        Player.OpenGame();
+        Player.Type("press escape");
+        Assert.False(Program.Command("ui Quit"));
+    }
 }

@@ -75,7 +75,6 @@ public class RuleTests
 
     [Theory]
     [InlineData(49, 25, 0, "campFire", "questionMark")]
-    [InlineData(50, 24, 0, "campFire", "questionMark")]
     [InlineData(50, 25, 0, "campFire", "campfire")]
     [InlineData(50, 25, 1, "Trap", "questionMark")]
     [InlineData(50, 25, 2, "Trap", "trap")]

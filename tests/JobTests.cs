@@ -171,43 +171,30 @@ public class JobTests
         Player.OpenGame();
         Player.Counts.addTheNewWood(250);
         Player.Counts.addTheNewStone(250);
-        LevelBar level = Player.Get<LevelBar>("Level");
         Player.Type("wait 0.1");
         Assert.StartsWith("questionMark", Player.Shown("image Trees"));
-        level.addLevel(1);
-        level.addLevel(1);
+        Player.GainPoints(2);
         Player.Type("wait 0.1");
         Assert.Equal("1", Player.Shown("text LevelNumber"));
         Assert.Equal("0 of 4", Player.Shown("slider LevelBar"));
         Assert.StartsWith("Tree ", Player.Shown("image Trees"));
         Assert.StartsWith("questionMark", Player.Shown("image Bows"));
-        for (int i = 0; i < 4; i++)
-        {
-            level.addLevel(1);
-        }
+        Player.GainPoints(4);
         Player.Type("wait 0.1");
         Assert.Equal("2", Player.Shown("text LevelNumber"));
         Assert.StartsWith("Bow ", Player.Shown("image Bows"));
         Assert.True(Player.Get<Challenge>("Challenges").isRightLevel);
     }
 
-    static void ReachLevelTwo()
-    {
-        for (int i = 0; i < 6; i++)
-        {
-            Player.Get<LevelBar>("Level").addLevel(1);
-        }
-    }
-
     [Fact]
     public void Crafting_ShowsAffordableRecipes_PlacesAndPays_AndHidesCappedOnes()
     {
         Player.OpenGame();
-        Player.Counts.addTheNewWood(100);
-        Player.Counts.addTheNewStone(50);
+        Player.Counts.addTheNewWood(50);
+        Player.Counts.addTheNewStone(25);
         Player.Type("wait 0.1");
         Assert.StartsWith("campfire", Player.Shown("image campFire"));
-        Assert.Contains("sound: Placing Gameobject", Player.Type("mouse 5 0", "ui campFire", "click", "wait 0.1"));
+        Assert.Contains("sound: Placing Gameobject", Player.Place("campFire", 50, 25));
         Assert.Equal("(1.50, 0.00) turned 0: noFlame", Player.Shown("sprite Campfire(Clone)"));
         Assert.Equal("50", Player.Shown("text WoodCount"));
         Assert.Equal("25", Player.Shown("text StoneCount"));
@@ -223,7 +210,7 @@ public class JobTests
     public void Bow_CostsTwoHundredWood_ShootsArrowsForTenWoodThatHurtAnimals()
     {
         Player.OpenGame();
-        ReachLevelTwo();
+        Player.GainPoints(6);
         Player.Counts.addTheNewWood(230);
         Player.Type("wait 0.1", "mouse 0 -5", "ui Bows", "wait 0.1");
         Assert.Equal("30", Player.Shown("text WoodCount"));
@@ -241,7 +228,7 @@ public class JobTests
     public void Remover_RemovesWhatIsInReachForTwoHundredStone_Twice()
     {
         Player.OpenGame();
-        ReachLevelTwo();
+        Player.GainPoints(6);
         Player.Counts.addTheNewStone(400);
         Player.Type("mouse 8 0", "hold d 0.5", "ui Removers", "click", "wait 0.1");
         Assert.Null(Player.Shown("sprite Tree"));
@@ -258,8 +245,7 @@ public class JobTests
     public void BreakingAPlacedWall_TakesTwentyHits_AndGivesItsWoodBack()
     {
         Player.OpenGame();
-        Player.Counts.addTheNewWood(50);
-        Player.Type("wait 0.1", "mouse 5 0", "ui Walls", "click", "wait 0.1");
+        Player.Place("Walls", 50, 0);
         Assert.Equal("0", Player.Shown("text WoodCount"));
         Player.Type("click 12");
         Assert.NotNull(Player.Shown("sprite Wall(Clone)"));
@@ -273,10 +259,8 @@ public class JobTests
     public void Spikes_HurtAnAnimalTouchingThem_OnceASecond()
     {
         Player.OpenGame();
-        ReachLevelTwo();
-        Player.Counts.addTheNewWood(25);
-        Player.Counts.addTheNewStone(50);
-        Player.Type("wait 0.1", "mouse 5 0", "ui Spikes", "click", "wait 0.1");
+        Player.GainPoints(6);
+        Player.Place("Spikes", 25, 50);
         Player.Put("Sheep", 1.5f, 0).GetComponent<AI>().enabled = false;
         Player.Type("wait 3.9");
         Assert.Equal("0", Player.Shown("text MeatCount"));
@@ -288,9 +272,7 @@ public class JobTests
     public void Campfire_LitWithE_BurnsAndWarms_ThenGoesOut()
     {
         Player.OpenGame();
-        Player.Counts.addTheNewWood(70);
-        Player.Counts.addTheNewStone(35);
-        Player.Type("wait 0.1", "mouse 5 0", "ui campFire", "click", "wait 0.1");
+        Player.Place("campFire", 70, 35);
         Assert.NotNull(Player.Shown("text FireInfo"));
         Assert.Contains("sound: Campfire", Player.Type("press e", "wait 0.1"));
         Assert.EndsWith(": Fire", Player.Shown("sprite Campfire(Clone)"));
@@ -308,10 +290,8 @@ public class JobTests
     public void Traps_ArmedWithE_HoldAnAnimalThatWalksIn()
     {
         Player.OpenGame();
-        ReachLevelTwo();
-        Player.Counts.addTheNewWood(80);
-        Player.Counts.addTheNewStone(25);
-        Player.Type("wait 0.1", "mouse 5 0", "ui Trap", "click", "wait 0.1");
+        Player.GainPoints(6);
+        Player.Place("Trap", 80, 25);
         Assert.NotNull(Player.Shown("text TrapInfo"));
         Player.Type("press e", "wait 0.1");
         Assert.EndsWith(": Trap", Player.Shown("sprite Trap(Clone)"));

@@ -69,4 +69,21 @@ static class Player
         thing.transform.position = new Vector3(x, y, 0);
         return thing;
     }
+
+    // Points as days and challenges give them: 2 reach level one, 6 level two.
+    public static void GainPoints(int points)
+    {
+        for (int i = 0; i < points; i++)
+        {
+            Get<LevelBar>("Level").addLevel(1);
+        }
+    }
+
+    // Given the cost, crafts the recipe in that slot and places it to the right of the player.
+    public static string Place(string slot, int wood, int stone)
+    {
+        Counts.addTheNewWood(wood);
+        Counts.addTheNewStone(stone);
+        return Type("wait 0.1", "mouse 5 0", "ui " + slot, "click", "wait 0.1");
+    }
 }

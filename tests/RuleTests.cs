@@ -88,10 +88,7 @@ public class RuleTests
         Player.OpenGame();
         Player.Counts.addTheNewWood(wood);
         Player.Counts.addTheNewStone(stone);
-        for (int i = 0; i < new[] { 0, 2, 6 }[level]; i++)
-        {
-            Player.Get<LevelBar>("Level").addLevel(1);
-        }
+        Player.GainPoints(new[] { 0, 2, 6 }[level]);
         Player.Type("wait 0.1");
         Assert.StartsWith(shown + " ", Player.Shown("image " + slot));
     }
@@ -137,9 +134,7 @@ public class RuleTests
         Assert.Equal("20 of 20", Player.Shown("slider Cold"));
         Player.Type("wait 12.1");
         Assert.Equal("20 of 20", Player.Shown("slider Cold"));
-        Player.Counts.addTheNewWood(50);
-        Player.Counts.addTheNewStone(25);
-        Player.Type("mouse 5 0", "ui campFire", "click");
+        Player.Place("campFire", 50, 25);
         Player.Get<dayNight>("DayNight").time = 280;
         Player.Type("wait 31");
         Assert.Equal("11 of 20", Player.Shown("slider Cold"));
@@ -149,9 +144,8 @@ public class RuleTests
     public void Campfire_NeedsTwentyWoodAndTenStoneToLight()
     {
         Player.OpenGame();
-        Player.Counts.addTheNewWood(69);
-        Player.Counts.addTheNewStone(35);
-        Player.Type("wait 0.1", "mouse 5 0", "ui campFire", "click", "press e", "wait 0.1");
+        Player.Place("campFire", 69, 35);
+        Player.Type("press e", "wait 0.1");
         Assert.EndsWith(": noFlame", Player.Shown("sprite Campfire(Clone)"));
         Assert.Equal("19", Player.Shown("text WoodCount"));
     }
@@ -160,13 +154,8 @@ public class RuleTests
     public void Trap_HoldsAnAnimalOnlyWhenArmed()
     {
         Player.OpenGame();
-        for (int i = 0; i < 6; i++)
-        {
-            Player.Get<LevelBar>("Level").addLevel(1);
-        }
-        Player.Counts.addTheNewWood(80);
-        Player.Counts.addTheNewStone(25);
-        Player.Type("wait 0.1", "mouse 5 0", "ui Trap", "click", "wait 0.1");
+        Player.GainPoints(6);
+        Player.Place("Trap", 80, 25);
         Vector3 start = Player.Put("Cat", 1.5f, 0.4f).transform.position;
         Player.Type("wait 1");
         Assert.NotEqual(start, GameObject.Find("Cat").transform.position);
@@ -184,13 +173,8 @@ public class RuleTests
     public void PlacedThings_GiveTheirCostBackWhenBroken(string slot, string placed, int wood, int stone)
     {
         Player.OpenGame();
-        for (int i = 0; i < 6; i++)
-        {
-            Player.Get<LevelBar>("Level").addLevel(1);
-        }
-        Player.Counts.addTheNewWood(wood);
-        Player.Counts.addTheNewStone(stone);
-        Player.Type("wait 0.1", "mouse 5 0", "ui " + slot, "click", "wait 0.1");
+        Player.GainPoints(6);
+        Player.Place(slot, wood, stone);
         Assert.Equal("0", Player.Shown("text WoodCount"));
         Player.Type("click 13", "wait 0.1");
         Assert.Null(Player.Shown("sprite " + placed));

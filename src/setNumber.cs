@@ -95,11 +95,13 @@ public class setNumber : MonoBehaviour
             PlayerHealth.GetComponent<PlayerHealth>().TakeDamage(1);
         }
 
-        // Clamps overfilling from eating and tells swingSword the player is full.
+        // Clamps overfilling from eating, tells swingSword the player is full and hands the clamped
+        // hunger to PlayerHealth.
         if(currentHunger > maxHunger || currentHunger == maxHunger)
         {
             Player.GetComponent<swingSword>().MaxHunger = true;
             currentHunger = maxHunger;
+            PlayerHealth.GetComponent<PlayerHealth>().setHunger(currentHunger);
         }
         else
         {

@@ -136,6 +136,10 @@ public class JobTests
         Assert.Equal("15 of 15", Player.Shown("slider HealthBar"));
         Player.Type("wait 34");
         Assert.Equal("19 of 20", Player.Shown("slider Hunger"));
+        Player.Counts.addTheNewBerry(10);
+        Player.Get<PlayerHealth>("Player").TakeDamage(1);
+        Player.Type("press 2", "click", "wait 3.1");
+        Assert.Equal("15 of 15", Player.Shown("slider HealthBar"));
         Player.Get<dayNight>("DayNight").time = 280;
         Player.Type("wait 30");
         Assert.Equal("12 of 20", Player.Shown("slider Cold"));

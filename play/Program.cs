@@ -43,44 +43,72 @@ public static class Program
         {
             return true;
         }
+        // A missing value reads as null, and any command with a missing or malformed value
+        // prints the command list, as an unknown command does.
+        Array.Resize(ref words, Math.Max(words.Length, 3));
         switch (words[0])
         {
             case "show":
                 Show();
                 break;
             case "ui":
-                UseControl(words[1], words.Length > 2 ? words[2] : null);
+                if (words[1] == null || !UseControl(words[1], words[2]))
+                {
+                    goto default;
+                }
                 break;
             case "mouse":
+                if (!TryNumber(words[1], out float x) || !TryNumber(words[2], out float y))
+                {
+                    goto default;
+                }
                 Camera camera = Camera.main;
                 if (camera != null)
                 {
-                    EngineHost.mousePosition = camera.WorldToScreenPoint(new Vector3(Number(words[1]), Number(words[2]), 0));
+                    EngineHost.mousePosition = camera.WorldToScreenPoint(new Vector3(x, y, 0));
                 }
                 break;
             case "click":
-                int held = words.Length > 1 ? Frames(words[1]) : 1;
+                int held = words[1] == null ? 1 : Frames(words[1]);
+                if (held == 0)
+                {
+                    goto default;
+                }
                 EngineHost.mouseDown = true;
                 Frames(held);
                 EngineHost.mouseUp = true;
                 Frames(1);
                 break;
             case "press":
+                if (words[1] == null)
+                {
+                    goto default;
+                }
                 KeyCode key = Input.KeyFromName(words[1]);
                 EngineHost.keysDown.Add(key);
                 EngineHost.keysHeld.Add(key);
                 Frames(1);
                 break;
             case "hold":
+                int holding = Frames(words[2]);
+                if (words[1] == null || holding == 0)
+                {
+                    goto default;
+                }
                 foreach (char letter in words[1])
                 {
                     EngineHost.keysDown.Add(Input.KeyFromName(letter.ToString()));
                 }
                 EngineHost.keysHeld.UnionWith(EngineHost.keysDown);
-                Frames(Frames(words[2]));
+                Frames(holding);
                 break;
             case "wait":
-                Frames(Frames(words[1]));
+                int waiting = Frames(words[1]);
+                if (waiting == 0)
+                {
+                    goto default;
+                }
+                Frames(waiting);
                 break;
             case "quit":
                 return false;
@@ -104,18 +132,21 @@ public static class Program
         EngineHost.keysHeld.Clear();
     }
 
+    // At least one frame for a number of seconds; 0 when the text is no number.
     static int Frames(string seconds)
     {
-        return Math.Max(1, (int)Math.Round(Number(seconds) * 60));
+        return TryNumber(seconds, out float number) ? Math.Max(1, (int)Math.Round(number * 60)) : 0;
     }
 
-    static float Number(string text)
+    static bool TryNumber(string text, out float number)
     {
-        return float.Parse(text, CultureInfo.InvariantCulture);
+        return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
     }
 
-    // Uses a control as a pointer would: hovers it, clicks or sets it, runs its listeners, then one frame.
-    static void UseControl(string name, string value)
+    // Uses a control as a pointer would: hovers it, clicks or sets it, runs its listeners (a toggle's
+    // or dropdown's only when its value changes), then one frame. False, with nothing done, when
+    // the value does not fit the control.
+    static bool UseControl(string name, string value)
     {
         Selectable control = null;
         foreach (GameObject gameObject in EngineHost.ActiveObjects())
@@ -128,31 +159,47 @@ public static class Program
         if (control == null)
         {
             Console.WriteLine("no control named " + name);
-            return;
+            return true;
+        }
+        Toggle toggle = control as Toggle;
+        Slider slider = control as Slider;
+        TMP_Dropdown dropdown = control as TMP_Dropdown;
+        float number = 0;
+        int index = 0;
+        if ((toggle != null && value != null && value != "on" && value != "off")
+            || (slider != null && !TryNumber(value, out number))
+            || (dropdown != null && !(int.TryParse(value, NumberStyles.None, CultureInfo.InvariantCulture, out index) && index < dropdown.options.Count)))
+        {
+            return false;
         }
         control.onPointerEnter?.Invoke();
         if (control is Button button)
         {
             button.onClick?.Invoke();
         }
-        else if (control is Toggle toggle)
+        else if (toggle != null)
         {
-            toggle.isOn = value == null ? !toggle.isOn : value == "on";
-            toggle.onValueChanged?.Invoke(toggle.isOn);
+            bool isOn = value == null ? !toggle.isOn : value == "on";
+            if (isOn != toggle.isOn)
+            {
+                toggle.isOn = isOn;
+                toggle.onValueChanged?.Invoke(isOn);
+            }
         }
-        else if (control is Slider slider)
+        else if (slider != null)
         {
-            slider.value = Number(value);
+            slider.value = number;
             slider.onValueChanged?.Invoke(slider.value);
         }
-        else if (control is TMP_Dropdown dropdown)
+        else if (dropdown != null && index != dropdown.value)
         {
-            dropdown.value = int.Parse(value);
+            dropdown.value = index;
             dropdown.RefreshShownValue();
-            dropdown.onValueChanged?.Invoke(dropdown.value);
+            dropdown.onValueChanged?.Invoke(index);
         }
         control.onPointerClick?.Invoke();
         Frames(1);
+        return true;
     }
 
     // The screen: the scene and clock, then every active control, picture and sprite.

@@ -43,6 +43,7 @@ public class AI : MonoBehaviour
         {
             isInTrap = false;
             trapActive = false;
+            trap = null;
         }
     }
 

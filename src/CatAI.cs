@@ -107,6 +107,7 @@ public class CatAI : MonoBehaviour
         {
             isInTrap = false;
             trapActive = false;
+            trap = null;
         }
     }
 }

@@ -36,8 +36,8 @@ public class SettingsMenu : MonoBehaviour
     void Start()
     {
         audioManager = GameObject.Find("AudioManager");
-        // Asks the audio manager to write its SFX state into SFXon before the toggles are set from
-        // it.
+        // Asks the audio manager to write its SFX and music states into SFXon and musicOn before the
+        // toggles are set from them.
         audioManager.GetComponent<audioManger>().SFX();
         audioManager.GetComponent<audioManger>().Music();
 

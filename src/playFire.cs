@@ -41,13 +41,14 @@ public class playFire : MonoBehaviour {
     void stopSound()
     {
         m_MyAudioSource.Stop();
+        StopAllCoroutines();
         FindObjectOfType<audioManger>().Play("Hitting bush 1");
         isPlayingSound = false;
     }
 
     /// <summary>
     /// Restarts the clip every 44 real seconds while still burning; each restart starts another
-    /// coroutine.
+    /// coroutine, and stopSound ends the chain.
     /// </summary>
     IEnumerator replayFire()
     {

@@ -156,6 +156,7 @@ public class swingSword : MonoBehaviour
             holdingMeat = false;
             holdingFire = true;
             holdingWall = false;
+            holdingSpike = false;
             holdingTrap = false;
             holdingStone = false;
             holdingTree = false;

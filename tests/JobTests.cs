@@ -194,14 +194,17 @@ public class JobTests
     public void Crafting_ShowsAffordableRecipes_PlacesAndPays_AndHidesCappedOnes()
     {
         Player.OpenGame();
+        Player.GainPoints(6);
         Player.Counts.addTheNewWood(50);
-        Player.Counts.addTheNewStone(25);
+        Player.Counts.addTheNewStone(50);
         Player.Type("wait 0.1");
         Assert.StartsWith("campfire", Player.Shown("image campFire"));
+        // Choosing the campfire while holding spikes takes the campfire.
+        Player.Type("ui Spikes", "wait 0.1");
         Assert.Contains("sound: Placing Gameobject", Player.Place("campFire", 50, 25));
         Assert.Equal("(1.50, 0.00) turned 0: noFlame", Player.Shown("sprite Campfire(Clone)"));
         Assert.Equal("50", Player.Shown("text WoodCount"));
-        Assert.Equal("25", Player.Shown("text StoneCount"));
+        Assert.Equal("50", Player.Shown("text StoneCount"));
         Assert.Equal("1", Player.Shown("text PlacedCampfires"));
         Assert.StartsWith("questionMark", Player.Shown("image campFire"));
         Player.Type("mouse 5 5", "ui Walls", "click", "wait 0.1");
@@ -297,9 +300,25 @@ public class JobTests
         Player.GainPoints(6);
         Player.Place("Trap", 80, 25);
         Assert.NotNull(Player.Shown("text TrapInfo"));
+        Player.Put("Sheep", 1.5f, 0.4f);
+        Player.Put("Cat", 1.5f, -0.4f);
+        Player.Type("wait 0.1");
+        Player.Put("Sheep", -10, -10);
+        Player.Put("Cat", -10, 10);
         Player.Type("press e", "wait 0.1");
         Assert.EndsWith(": Trap", Player.Shown("sprite Trap(Clone)"));
         Assert.Equal("0", Player.Shown("text WoodCount"));
+        // Having passed through the trap before it was armed, neither is held by another, open trap.
+        Player.Counts.addTheNewWood(50);
+        Player.Counts.addTheNewStone(25);
+        Player.Type("wait 0.1", "mouse -5 0", "ui Trap", "click", "wait 0.1");
+        foreach (string animal in new[] { "Sheep", "Cat" })
+        {
+            Vector3 start = Player.Put(animal, -1.5f, 0.4f).transform.position;
+            Player.Type("wait 0.5");
+            Assert.NotEqual(start, GameObject.Find(animal).transform.position);
+            Player.Put(animal, -10, -10);
+        }
         Vector3 held = Player.Put("Sheep", 1.5f, 0.4f).transform.position;
         Player.Type("wait 2");
         Assert.Equal(held, GameObject.Find("Sheep").transform.position);

@@ -194,6 +194,18 @@ namespace UnityEngine
             Step(routine);
         }
 
+        // A stopped routine loses its owner, so it never steps again and is dropped at the frame's end.
+        internal static void StopRoutines(MonoBehaviour owner)
+        {
+            foreach (Routine routine in routines)
+            {
+                if (routine.owner == owner)
+                {
+                    routine.owner = null;
+                }
+            }
+        }
+
         static void Step(Routine routine)
         {
             if (routine.owner == null || !routine.body.MoveNext())

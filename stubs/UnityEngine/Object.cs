@@ -190,6 +190,11 @@ namespace UnityEngine
         {
             EngineHost.StartRoutine(this, routine);
         }
+
+        public void StopAllCoroutines()
+        {
+            EngineHost.StopRoutines(this);
+        }
     }
 
     // Only the z turn matters in this 2D game; a child's world position and turn follow its parent's.

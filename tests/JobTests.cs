@@ -309,9 +309,7 @@ public class JobTests
         Assert.EndsWith(": Trap", Player.Shown("sprite Trap(Clone)"));
         Assert.Equal("0", Player.Shown("text WoodCount"));
         // Having passed through the trap before it was armed, neither is held by another, open trap.
-        Player.Counts.addTheNewWood(50);
-        Player.Counts.addTheNewStone(25);
-        Player.Type("wait 0.1", "mouse -5 0", "ui Trap", "click", "wait 0.1");
+        Player.Place("Trap", 50, 25, "-5 0");
         foreach (string animal in new[] { "Sheep", "Cat" })
         {
             Vector3 start = Player.Put(animal, -1.5f, 0.4f).transform.position;

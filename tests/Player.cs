@@ -79,11 +79,12 @@ static class Player
         }
     }
 
-    // Given the cost, crafts the recipe in that slot and places it to the right of the player.
-    public static string Place(string slot, int wood, int stone)
+    // Given the cost, crafts the recipe in that slot and places it where the mouse points, to the
+    // right of the player by default.
+    public static string Place(string slot, int wood, int stone, string mouse = "5 0")
     {
         Counts.addTheNewWood(wood);
         Counts.addTheNewStone(stone);
-        return Type("wait 0.1", "mouse 5 0", "ui " + slot, "click", "wait 0.1");
+        return Type("wait 0.1", "mouse " + mouse, "ui " + slot, "click", "wait 0.1");
     }
 }

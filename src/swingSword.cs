@@ -406,7 +406,7 @@ public class swingSword : MonoBehaviour
                 holdingRemover = false;
                 text.GetComponent<setNumber>().addTheNewStone(-25);
                 text.GetComponent<setNumber>().addTheNewWood(-50);
-                Clone = Instantiate(Campfire, firePlacement.position, transform.rotation) as GameObject;
+                Clone = Instantiate(Campfire, firePlacement.position, transform.rotation);
                 // Only the most recently placed campfire's renderer is kept. isOnFire only changes
                 // the sprite of that one campfire.
                 fireRenderer = Clone.GetComponent<SpriteRenderer>();

@@ -200,9 +200,9 @@ public class setNumber : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds Food to hunger despite the name; the excess is clamped in Update.
+    /// Adds Food to hunger; the excess is clamped in Update.
     /// </summary>
-    public void decreaseHunger(int Food)
+    public void gainHunger(int Food)
     {
         currentHunger += Food;
         SetHunger(currentHunger);

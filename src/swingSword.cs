@@ -325,7 +325,7 @@ public class swingSword : MonoBehaviour
             }
             if (holdingBerry)
             {
-                // A berry gives 10 to haveEatenBerry and passes 2 to decreaseHunger, then returns
+                // A berry gives 10 to haveEatenBerry and passes 2 to gainHunger, then returns
                 // to the sword.
                 if(!MaxHunger)
                 {
@@ -341,7 +341,7 @@ public class swingSword : MonoBehaviour
                     holdingBow = false;
                     holdingRemover = false;
                     text.GetComponent<setNumber>().haveEatenBerry(10);
-                    text.GetComponent<setNumber>().decreaseHunger(2);
+                    text.GetComponent<setNumber>().gainHunger(2);
                     // Random.Range with int arguments excludes the maximum, so this gives 1 or 2
                     // and always sets one of the two clips.
                     audio = Random.Range(1, 3);
@@ -375,7 +375,7 @@ public class swingSword : MonoBehaviour
                     holdingRemover = false;
                     text.GetComponent<setNumber>().haveEatenMeat(20);
                     health.GetComponent<PlayerHealth>().EatenMeat(2);
-                    text.GetComponent<setNumber>().decreaseHunger(1);
+                    text.GetComponent<setNumber>().gainHunger(1);
                     audio = Random.Range(1, 3);
                     if (audio == 1)
                     {
